@@ -42,6 +42,7 @@ public class SoundController : MonoBehaviour {
 	}
 
 	public void OnChangeSettings(int vol){
+		PlayerPrefs.SetInt("SoundVol",vol);
 		if(vol > 0){
 			isOn = true;
 		}else{

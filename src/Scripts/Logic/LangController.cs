@@ -31,6 +31,7 @@ public class LangController : MonoBehaviour {
 
 	void Awake(){
 		Instance = this;
+		ChangeLang(PlayerPrefs.GetString("Lang","Eng"));
 
 		if(netStat){
 			netStat.UpdateState(isRu);
@@ -43,6 +44,7 @@ public class LangController : MonoBehaviour {
 		}else{
 			isRu = false;
 		}
+		PlayerPrefs.SetString("Lang",lang);
 		for(int i = 0; i < translates.Length; i++){
 			translates[i].SetLang(isRu);
 		}

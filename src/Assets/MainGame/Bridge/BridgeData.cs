@@ -1,7 +1,7 @@
 using UnityEngine;
 using GooglePlayGames;
 
-public class BridgeData : MonoBehaviour
+public partial class BridgeData : MonoBehaviour
 {
     public S_Car selectedCar;
     public int money;

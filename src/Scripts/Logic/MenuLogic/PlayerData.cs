@@ -108,7 +108,7 @@ public class PlayerData : MonoBehaviour {
 		ReadCars();
 
 		if(Social.localUser.authenticated){
-			Social.ReportScore(allMoney, "LEADERBOARD_ALL_MONEY_ID", (bool success) => {
+			Social.ReportScore(allMoney, "LEADERBOARD_ALL_ID", (bool success) => {
 				if(success){
 					
 				}else{
@@ -148,7 +148,7 @@ public class PlayerData : MonoBehaviour {
 	
 	public	void	ChangeCar(int index){
 		for(int i = 0; i < listCars.Count; i++){
-			if(i == index){
+			if(listCars[i].nameCar == CarContainer.Instance.carsData[index].nameCar){
 				selectCar = listCars[i].nameCar;
 				PlayerPrefs.SetString("SelectCar",selectCar);
 				return;

@@ -1,0 +1,6 @@
+public enum BonusEffectType
+{
+	Freez,
+	Shield,
+	FireSpeed
+}

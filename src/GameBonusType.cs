@@ -1,0 +1,5 @@
+public enum GameBonusType
+{
+	FireSpeed,
+	Shield
+}

@@ -1,0 +1,7 @@
+public enum BallType
+{
+	Common,
+	Fire,
+	Ice,
+	Jump
+}

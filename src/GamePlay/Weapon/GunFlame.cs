@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GunFlame : MonoBehaviour
+{
+	public float damage = 3;
+}

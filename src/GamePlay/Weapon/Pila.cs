@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Pila : MonoBehaviour
+{
+	public float damage = 2;
+}

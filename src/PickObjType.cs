@@ -1,0 +1,7 @@
+public enum PickObjType
+{
+	BallEat,
+	Bonus,
+	BallWeapon,
+	HealthBox
+}
