@@ -150,8 +150,8 @@ public static partial class Scenes
 		var select = Add<SelectCarMenu> ("SelectCar", canvas);
 		controller.selectCarMenu = select.gameObject;
 		Transform st = select.transform;
-		select.carIcon = Img ("SelectCarIcon", st);
-		select.textMoney = Label ("SelectCoins", st);
+		select.carIcon = main.iconCar;
+		select.textMoney = main.textMoney;
 		select.buttonNext = Btn ("Next", st, () => select.ChangeIndex (1)).gameObject;
 		select.buttonPrev = Btn ("Prev", st, () => select.ChangeIndex (-1)).gameObject;
 		var rows = new[] { "attack", "hp", "speed", "timeWeapon", "rotationSpeed" };

@@ -328,7 +328,7 @@ namespace UnityEngine
 		{
 			for (Type t = from.GetType (); t != null && t != typeof(Object); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined (typeof(SerializeField))))
+					if (f.IsInitOnly || f.IsDefined (typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined (typeof(SerializeField))))
 						continue;
 					f.SetValue (to, Copy (f.GetValue (from), map));
 				}
@@ -365,7 +365,7 @@ namespace UnityEngine
 					n.Add (Copy (item, map));
 				return n;
 			}
-			if (type.IsSerializable && !(type.Namespace ?? string.Empty).StartsWith ("System")) {
+			if (type.IsDefined (typeof(SerializableAttribute), false) && !(type.Namespace ?? string.Empty).StartsWith ("System")) {
 				object n = type.GetConstructor (Type.EmptyTypes) != null ? Activator.CreateInstance (type) : RuntimeHelpers.GetUninitializedObject (type);
 				CopyFields (v, n, map);
 				return n;

@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+// Drives the start program with its typed commands; the engine is static, so tests run one at a time.
+public abstract class GameTest : IDisposable
+{
+	readonly StringWriter m_Out = new StringWriter ();
+	readonly TextWriter m_Console = Console.Out;
+	protected Program game;
+
+	protected GameTest ()
+	{
+		PlayerPrefs.DeleteAll ();
+		Console.SetOut (m_Out);
+	}
+
+	// Starts the program on saved preferences given as key=value pairs (ints where they parse).
+	protected void Start (params string[] prefs)
+	{
+		if (prefs.Length > 0) {
+			PlayerPrefs.SetString ("VerCode", "0.0.1001");
+			foreach (string pref in prefs) {
+				string[] kv = pref.Split ('=', 2);
+				PlayerPrefs.SetString (kv [0], kv [1]);
+			}
+		}
+		UnityEngine.Random.InitState (7);
+		game = new Program ();
+	}
+
+	// Runs the commands, one a line, and returns what they printed.
+	protected string Run (string commands)
+	{
+		m_Out.GetStringBuilder ().Clear ();
+		foreach (string line in commands.Split ('\n'))
+			game.Command (line);
+		return m_Out.ToString ();
+	}
+
+	protected string Menu (params string[] prefs)
+	{
+		Start (prefs);
+		return Run ("wait 2.2");
+	}
+
+	public void Dispose ()
+	{
+		Console.SetOut (m_Console);
+	}
+}
