@@ -77,7 +77,8 @@ namespace UnityEngine
 		internal static void Step ()
 		{
 			float dt = Engine.FrameTime;
-			var circles = new List<CircleCollider2D> ();
+			var moving = new List<(CircleCollider2D, Rigidbody2D, Vector2)> ();
+			var still = new List<(CircleCollider2D, Rigidbody2D, Vector2)> ();
 			foreach (GameObject go in Engine.objects.ToArray ()) {
 				if (!go.activeInHierarchy || go.pendingDestroy)
 					continue;
@@ -93,17 +94,14 @@ namespace UnityEngine
 					body.force = Vector2.zero;
 				var circle = go.GetComponent<CircleCollider2D> ();
 				if (circle != null && circle.enabled)
-					circles.Add (circle);
+					(body != null ? moving : still).Add ((circle, body, go.transform.position));
 			}
 			var now = new HashSet<(int, int)> ();
-			for (int i = 0; i < circles.Count; i++) {
-				for (int j = i + 1; j < circles.Count; j++) {
-					CircleCollider2D a = circles [i], b = circles [j];
-					var ba = a.GetComponent<Rigidbody2D> ();
-					var bb = b.GetComponent<Rigidbody2D> ();
-					if (ba == null && bb == null)
-						continue;
-					Vector2 d = b.transform.position - a.transform.position;
+			for (int i = 0; i < moving.Count; i++) {
+				for (int j = i + 1; j < moving.Count + still.Count; j++) {
+					var (a, ba, pa) = moving [i];
+					var (b, bb, pb) = j < moving.Count ? moving [j] : still [j - moving.Count];
+					Vector2 d = pb - pa;
 					float dist = d.magnitude, reach = a.radius + b.radius;
 					if (dist >= reach || a.pendingDestroy || b.pendingDestroy || a.gameObject.pendingDestroy || b.gameObject.pendingDestroy)
 						continue;
