@@ -5,30 +5,6 @@ using Xunit;
 // The match's jobs: arena, driving, picking up, rivals, player info.
 public class ArenaTests : GameTest
 {
-	protected Car Player
-	{
-		get { return GameUI.Instance.playerCar; }
-	}
-
-	protected Car Rival
-	{
-		get { return Balancer.Instance.listCar.First (c => c.ai); }
-	}
-
-	protected void Match (params string[] prefs)
-	{
-		Menu (prefs);
-		Run ("tap Play\nwait 1");
-	}
-
-	// Puts a pick-up of the given type (and ball type) on the player and runs a frame.
-	protected string PickUp (PickObjType type, BallType ball = BallType.Common, GameBonusType bonus = GameBonusType.FireSpeed)
-	{
-		PickableObj pick = Object.FindObjectsOfType<PickableObj> ().First (p => p.type == type && p.ballType == ball && p.gameBonusType == bonus);
-		pick.transform.position = Player.transform.position;
-		return Run ("wait 0.04");
-	}
-
 	[Fact]
 	public void ArenaFillsCameraFollowsInsideTheMapAndHelpGoes ()
 	{

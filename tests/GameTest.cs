@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +46,30 @@ public abstract class GameTest : IDisposable
 	{
 		Start (prefs);
 		return Run ("wait 2.2");
+	}
+
+	protected Car Player
+	{
+		get { return GameUI.Instance.playerCar; }
+	}
+
+	protected Car Rival
+	{
+		get { return Balancer.Instance.listCar.First (c => c.ai); }
+	}
+
+	protected void Match (params string[] prefs)
+	{
+		Menu (prefs);
+		Run ("tap Play\nwait 1");
+	}
+
+	// Puts a pick-up of the given type (and ball type) on the player and runs a frame.
+	protected string PickUp (PickObjType type, BallType ball = BallType.Common, GameBonusType bonus = GameBonusType.FireSpeed)
+	{
+		PickableObj pick = UnityEngine.Object.FindObjectsOfType<PickableObj> ().First (p => p.type == type && p.ballType == ball && p.gameBonusType == bonus);
+		pick.transform.position = Player.transform.position;
+		return Run ("wait 0.04");
 	}
 
 	public void Dispose ()
