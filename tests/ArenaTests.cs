@@ -103,6 +103,7 @@ public class ArenaTests : GameTest
 		Match ();
 		Run ("wait 8");
 		Assert.True (Balancer.Instance.listCar.Where (c => c.ai).Sum (c => c.GetBallsCount ()) > 5);
+		Assert.Contains (Balancer.Instance.listCar, c => c.ai && c.shootState != Car.ShootState.Ready);
 		Car rival = Rival;
 		bool dead;
 		rival.GetDamage (out dead, rival.hp - 20);

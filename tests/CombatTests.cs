@@ -159,6 +159,7 @@ public class CombatTests : GameTest
 		Match ("Money=100", "RecordMoney=30", "AllMoney=200");
 		Lose (60);
 		Assert.DoesNotContain ("LoseCoins", Run ("wait 0.9\nscreen"));
+		Assert.All (Balancer.Instance.listCar, c => Assert.Equal (RigidbodyType2D.Static, c.GetComponent<Rigidbody2D> ().bodyType));
 		string lose = Run ("wait 0.2\nscreen");
 		Assert.Contains ("Text LoseCoins: 160", lose);
 		Assert.Contains ("Text MatchCoins: 60", lose);
@@ -188,6 +189,7 @@ public class CombatTests : GameTest
 			Run (i < 3 ? "tap Restart\nwait 0.5" : "tap Menu\nwait 0.1\nscreen");
 		}
 		Assert.Contains ("Text Coins: 215", Run ("screen"));
+		Assert.Contains ("Leaderboard LEADERBOARD_RECORD_ID: 5", Run ("tap Settings\ntap LeaderRecord"));
 		Assert.Equal (215, PlayerPrefs.GetInt ("Money"));
 	}
 
