@@ -55,11 +55,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public override string ToString ()
-		{
-			return name;
-		}
-
 		public static T Instantiate<T> (T original) where T : Object
 		{
 			if (original is GameObject go)
@@ -140,11 +135,6 @@ namespace UnityEngine
 			get { return (Transform)components [0]; }
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public bool activeSelf
 		{
 			get { return m_Active; }
@@ -204,17 +194,6 @@ namespace UnityEngine
 				if (type.IsInstanceOfType (c) && !c.destroyed)
 					return c;
 			return null;
-		}
-
-		public T[] GetComponentsInChildren<T> ()
-		{
-			var list = new List<T> ();
-			foreach (Component c in components)
-				if (c is T t)
-					list.Add (t);
-			foreach (Transform child in transform.children)
-				list.AddRange (child.gameObject.GetComponentsInChildren<T> ());
-			return list.ToArray ();
 		}
 	}
 

@@ -8,14 +8,12 @@ namespace UnityEngine
 	public enum RigidbodyType2D
 	{
 		Dynamic,
-		Kinematic,
 		Static
 	}
 
 	public enum ForceMode2D
 	{
-		Force,
-		Impulse
+		Force
 	}
 
 	public class PhysicsMaterial2D : Object
@@ -35,12 +33,9 @@ namespace UnityEngine
 		public PhysicsMaterial2D sharedMaterial;
 		internal Vector2 force;
 
-		public void AddForce (Vector2 f, ForceMode2D mode = ForceMode2D.Force)
+		public void AddForce (Vector2 f, ForceMode2D mode)
 		{
-			if (mode == ForceMode2D.Force)
-				force += f;
-			else
-				velocity += f / mass;
+			force += f;
 		}
 	}
 

@@ -27,16 +27,6 @@ namespace UnityEngine
 			get { return m_Parent == null ? this : m_Parent.root; }
 		}
 
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild (int index)
-		{
-			return children [index];
-		}
-
 		public void SetParent (Transform p, bool worldPositionStays = true)
 		{
 			Vector3 pos = position;
