@@ -57,17 +57,13 @@ namespace UnityEngine
 
 		public static T Instantiate<T> (T original) where T : Object
 		{
-			if (original is GameObject go)
-				return (T)(Object)Cloner.Clone (go);
-			if (original is Component c)
-				return (T)(Object)Cloner.Clone (c.gameObject).GetComponent (c.GetType ());
-			return original;
+			return (T)(Object)Cloner.Clone (original as GameObject);
 		}
 
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			T copy = Instantiate (original);
-			Transform t = copy is GameObject go ? go.transform : ((Component)(Object)copy).transform;
+			Transform t = (copy as GameObject).transform;
 			t.position = position;
 			t.rotation = rotation;
 			return copy;
