@@ -183,14 +183,6 @@ namespace UnityEngine
 					return t;
 			return default(T);
 		}
-
-		public Component GetComponent (Type type)
-		{
-			foreach (Component c in components)
-				if (type.IsInstanceOfType (c) && !c.destroyed)
-					return c;
-			return null;
-		}
 	}
 
 	public class Component : Object
