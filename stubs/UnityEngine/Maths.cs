@@ -125,13 +125,15 @@ namespace UnityEngine
 		// Unity's order: z first, then x, then y.
 		public static Quaternion Euler (float ex, float ey, float ez)
 		{
-			return Axis (0, ey) * Axis (ex, 0) * new Quaternion (0f, 0f, (float)Math.Sin (ez * Mathf.Deg2Rad / 2), (float)Math.Cos (ez * Mathf.Deg2Rad / 2));
+			return Axis (Vector3.up, ey) * Axis (Vector3.right, ex) * Axis (Vector3.forward, ez);
 		}
 
-		static Quaternion Axis (float ex, float ey)
+		// A turn of the given degrees about a unit axis.
+		static Quaternion Axis (Vector3 axis, float degrees)
 		{
-			float hx = ex * Mathf.Deg2Rad / 2, hy = ey * Mathf.Deg2Rad / 2;
-			return new Quaternion ((float)Math.Sin (hx), (float)Math.Sin (hy), 0f, (float)(Math.Cos (hx) * Math.Cos (hy)));
+			float half = degrees * Mathf.Deg2Rad / 2;
+			Vector3 v = axis * (float)Math.Sin (half);
+			return new Quaternion (v.x, v.y, v.z, (float)Math.Cos (half));
 		}
 
 		public static Quaternion Euler (Vector3 e)
