@@ -210,7 +210,7 @@ public class Car : MonoBehaviour
 	public void GetDamage (out bool dead, float damageValue,bool percent = false)
 	{
 		if (isDead) {
-			dead = true;
+			dead = false;
 			return;
 		}
 		if (b_Shield.active && damageValue > 0) {
@@ -474,7 +474,7 @@ public class Car : MonoBehaviour
 	{
 		var cars = Balancer.Instance.listCar;
 		float minDist = 200;
-		int ind = 0;
+		int ind = -1;
 		for (int i = 0; i < cars.Count; i++) {
 			if (cars [i] != this && cars [i].m_Balls > 30) {
 				FindEnemyMaxMoney ();
@@ -500,14 +500,14 @@ public class Car : MonoBehaviour
 				}
 			}
 		}
-		m_Target = cars [ind].transform;
+		m_Target = ind < 0 ? null : cars [ind].transform;
 	}
 
 	void FindEnemyMaxMoney ()
 	{
 		var cars = Balancer.Instance.listCar;
 		int maxM = 30;
-		int ind = 0;
+		int ind = -1;
 		float d = 0;
 		for (int i = 0; i < cars.Count; i++) {
 			d = (cars [i].transform.position - m_Transform.position).magnitude;
@@ -516,7 +516,7 @@ public class Car : MonoBehaviour
 				ind = i;
 			}
 		}
-		m_Target = cars [ind].transform;
+		m_Target = ind < 0 ? null : cars [ind].transform;
 	}
 
 	void FindClosePick ()

@@ -116,10 +116,30 @@ public class ArenaTests : GameTest
 		Run ("wait 0.4");
 		Assert.Equal (rich.transform, CarArrow.Instance.target);
 		Assert.Contains ("Text ArrowText: " + rich.GetBallsCount (), Run ("screen"));
+		rich.transform.position = Camera.main.transform.position + new Vector3 (10, 0, 10);
+		Run ("wait 0.04");
+		Assert.InRange (CarArrow.Instance.transform.eulerAngles.z, 265, 275);
 		Vector3 label = Camera.main.WorldToScreenPoint (rich.transform.position + rich.m_AIUI.offset);
 		Assert.True ((rich.m_AIUI.transform.position - label).magnitude < 20);
 		Assert.Equal (rich.GetBallsCount ().ToString (), rich.m_AIUI.textMoney.text);
 		Assert.Equal (rich.GetHealthNorm (), rich.m_AIUI.healthBar.fillAmount);
+	}
+
+	[Fact]
+	public void ARivalWithNoCarToChaseAimsAtNone ()
+	{
+		Match ();
+		foreach (Car car in Balancer.Instance.listCar)
+			car.UpdateBalls (-car.GetBallsCount ());
+		Car first = Balancer.Instance.listCar [0];
+		first.UpdateBalls (1);
+		first.GameReady ();
+		Run ("wait 0.04");
+		Assert.Equal (Car.ShootState.Ready, first.shootState);
+		Player.UpdateBalls (40);
+		first.GameReady ();
+		Run ("wait 0.04");
+		Assert.Equal (Car.ShootState.Ready, first.shootState);
 	}
 
 	[Fact]

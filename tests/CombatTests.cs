@@ -139,6 +139,9 @@ public class CombatTests : GameTest
 		Assert.True (rival.isDead && rival.deadAnim.enabled);
 		Assert.Equal (balls + 10, Player.GetBallsCount ());
 		Assert.Equal (1, Player.countKills);
+		Hit (Player, BallType.Common, rival);
+		Assert.Equal (balls + 10, Player.GetBallsCount ());
+		Assert.Equal (1, Player.countKills);
 		Assert.Equal (18, Balancer.Instance.listCar.Count (c => c.ai && !c.isDead));
 		Assert.DoesNotContain ("ExplosionBig", Run ("wait 0.3"));
 		Assert.Contains ("Sound: ExplosionBig", Run ("wait 0.3"));

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -11,6 +12,7 @@ public abstract class GameTest : IDisposable
 {
 	readonly StringWriter m_Out = new StringWriter ();
 	readonly TextWriter m_Console = Console.Out;
+	readonly CultureInfo m_Culture = CultureInfo.CurrentCulture;
 	protected Program game;
 
 	protected GameTest ()
@@ -75,5 +77,6 @@ public abstract class GameTest : IDisposable
 	public void Dispose ()
 	{
 		Console.SetOut (m_Console);
+		CultureInfo.CurrentCulture = m_Culture;
 	}
 }

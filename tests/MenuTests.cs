@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 using GooglePlayGames;
 using UnityEngine;
@@ -107,6 +108,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void AdPaysTheRewardDoublesTheNextAndLocksTheOffer ()
 	{
+		CultureInfo.CurrentCulture = new CultureInfo ("fi-FI");
 		Menu ("Money=0");
 		Assert.Contains ("Watch video and get 100 coins?", Run ("tap PlusHp\nscreen"));
 		string paid = Run ("tap AdYes\nscreen");
@@ -117,11 +119,21 @@ public class MenuTests : GameTest
 		Assert.Matches ("Text AdTime: (300|299) s", locked);
 		Assert.Contains ("AdYes cannot be tapped", locked);
 		Assert.DoesNotContain ("AdNo", Run ("tap AdNo\nscreen"));
+		// The phone's language changes: the lock stays.
+		CultureInfo.CurrentCulture = new CultureInfo ("en-US");
+		Menu ("Money=0");
+		Assert.Contains ("AdYes cannot be tapped", Run ("tap PlusHp\ntap AdYes"));
+		// The reward stops doubling before it overflows.
+		Menu ("Money=0", "MoneyAds=1677721600", "TimeLockAd=");
+		Run ("tap PlusHp\ntap AdYes");
+		Assert.Equal (1677721600, PlayerPrefs.GetInt ("Money"));
+		Assert.Equal (1677721600, PlayerPrefs.GetInt ("MoneyAds"));
 	}
 
 	[Fact]
 	public void CaseOpensGivesCoinsAndCountsDownSixHoursAcrossARestart ()
 	{
+		CultureInfo.CurrentCulture = new CultureInfo ("fi-FI");
 		Menu ();
 		Assert.Contains ("Text CaseTimer: Open!", Run ("screen"));
 		string open = Run ("tap Case\nwait 0.2\nscreen\nwait 0.5\nscreen");
@@ -129,6 +141,7 @@ public class MenuTests : GameTest
 		Assert.Contains ("Text CaseTimer: Get 100 coins", open);
 		Assert.Contains ("Image CaseCoins: Coins", open);
 		Assert.Contains ("Text Coins: 300", Run ("tap Case\nscreen"));
+		CultureInfo.CurrentCulture = new CultureInfo ("en-US");
 		Menu ();
 		Assert.Matches ("Text CaseTimer: 05:59:(59|58)", Run ("wait 0.4\nscreen"));
 		Assert.Contains ("Text Coins: 300", Run ("tap Case\nwait 1\nscreen"));

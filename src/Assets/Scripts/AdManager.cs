@@ -100,7 +100,7 @@ public class AdManager : MonoBehaviour, IBannerAdListener, INonSkippableVideoAdL
         int countMoney = PlayerPrefs.GetInt("MoneyAds", 100);
         PlayerData.Instance.UpdateMoney(countMoney);        
 
-        countMoney = countMoney * 2;
+        countMoney = countMoney > int.MaxValue / 2 ? countMoney : countMoney * 2;
         PlayerPrefs.SetInt("MoneyAds", countMoney);
     }
 

@@ -27,9 +27,9 @@ public class AdForm : MonoBehaviour {
 
 		if(string.IsNullOrEmpty(lastT)){
 			m_TargetT = System.DateTime.Now;
-			PlayerPrefs.SetString("TimeLockAd",m_TargetT.ToString());
+			PlayerPrefs.SetString("TimeLockAd",m_TargetT.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}else{
-			m_TargetT = DateTime.Parse(lastT);
+			m_TargetT = DateTime.Parse(lastT, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		m_TimeNow = System.DateTime.Now;
@@ -69,7 +69,7 @@ public class AdForm : MonoBehaviour {
 
 		gameObject.SetActive(false);
 		m_TargetT = System.DateTime.Now.AddSeconds(300);
-		PlayerPrefs.SetString("TimeLockAd",m_TargetT.ToString());
+		PlayerPrefs.SetString("TimeLockAd",m_TargetT.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		ChangeButton(false);
 
 		AdManager.Instance.ShowInterstitialForCont();

@@ -43,9 +43,9 @@ public class CaseUI : MonoBehaviour {
 
 		if (string.IsNullOrEmpty (lastTimeStr)) {
 			m_TargetT = System.DateTime.Now ;
-			PlayerPrefs.SetString ("TimeTarget", m_TargetT.ToString());
+			PlayerPrefs.SetString ("TimeTarget", m_TargetT.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		} else {
-			m_TargetT = System.DateTime.Parse (lastTimeStr);
+			m_TargetT = System.DateTime.Parse (lastTimeStr, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		m_TimeNow = System.DateTime.Now;
@@ -137,7 +137,7 @@ public class CaseUI : MonoBehaviour {
 			PlayerData.Instance.UpdateMoney (randCoins);
 			m_TargetT = System.DateTime.Now.AddSeconds (addSec);
 
-			PlayerPrefs.SetString ("TimeTarget", m_TargetT.ToString());
+			PlayerPrefs.SetString ("TimeTarget", m_TargetT.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			state = State.Wait;
 		
 		}
@@ -151,7 +151,7 @@ public class CaseUI : MonoBehaviour {
 		{
 
 			indexFrame += Time.deltaTime * 10f;
-			caseImage.sprite = animation.frames [(int)indexFrame];
+			caseImage.sprite = animation.frames [(int)Mathf.Clamp (indexFrame, 0, countFrame)];
 
 			if (indexFrame >= countFrame) {
 

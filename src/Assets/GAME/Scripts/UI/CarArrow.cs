@@ -104,7 +104,7 @@ public class CarArrow : MonoBehaviour
 	{
 
 		v3Pos = Camera.main.WorldToScreenPoint(target.position);
-		float angleRad = Mathf.Atan2(v3Pos.x, v3Pos.y);
+		float angleRad = Mathf.Atan2(v3Pos.x - Screen.width / 2f, v3Pos.y - Screen.height / 2f);
 
 		m_Rect.eulerAngles = new Vector3(0, 0, -(angleRad * Mathf.Rad2Deg));
 	
