@@ -65,7 +65,7 @@ public class Balancer : MonoBehaviour
         {
             Car c = null;
 
-            car = (GameObject)Instantiate(cars[Random.Range(0, cars.Length)].pref);
+            car = Instantiate(cars[Random.Range(0, cars.Length)].pref);
             c = car.GetComponent<Car>();
 
             c.Init(GetBalanceSCar(sCarPlayer), isAI);
@@ -79,7 +79,7 @@ public class Balancer : MonoBehaviour
         else
         {
             Car c = null;
-            car = (GameObject)Instantiate(CarPrefabs.Instance.GetCarPref(sCarPlayer.nameCar).pref);
+            car = Instantiate(CarPrefabs.Instance.GetCarPref(sCarPlayer.nameCar).pref);
 
 
             c = car.GetComponent<Car>();
@@ -119,7 +119,7 @@ public class Balancer : MonoBehaviour
             GameObject c = null;
             Car s = null;
 
-            c = (GameObject)Instantiate(cars[Random.Range(0, cars.Length)].pref);
+            c = Instantiate(cars[Random.Range(0, cars.Length)].pref);
             s = c.GetComponent<Car>();
 
             s.Init(GetBalanceSCar(sCarPlayer), true);

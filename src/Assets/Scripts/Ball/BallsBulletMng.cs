@@ -27,7 +27,7 @@ public class BallsBulletMng : MonoBehaviour
         {
 
 
-            tempBall = (GameObject)Instantiate(ball);
+            tempBall = Instantiate(ball);
 
             if (car.m_BallType == BallType.Jump)
             {

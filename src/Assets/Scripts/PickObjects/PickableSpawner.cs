@@ -65,7 +65,7 @@ public class PickableSpawner : MonoBehaviour {
 	private void GenerateWeapons(){
 		GameObject go = null;
 		for(int i = 0; i < 25; i++){
-			go = (GameObject)Instantiate(pickWeapons[Random.Range(0,pickWeapons.Length)]);
+			go = Instantiate(pickWeapons[Random.Range(0,pickWeapons.Length)]);
 			go.transform.position = Balancer.RandomPos;
 			listPickObjPos.Add(new PickablePos(go));
 		}
@@ -74,7 +74,7 @@ public class PickableSpawner : MonoBehaviour {
 	public void OnDestroyWeapon(GameObject pickObj){
 		RemovePickPos(pickObj);
 		GameObject go = null;
-		go = (GameObject)Instantiate(pickWeapons[Random.Range(0,pickWeapons.Length)]);
+		go = Instantiate(pickWeapons[Random.Range(0,pickWeapons.Length)]);
 		go.transform.position = Balancer.RandomPos;
 		listPickObjPos.Add(new PickablePos(go));
 	}
@@ -82,35 +82,35 @@ public class PickableSpawner : MonoBehaviour {
 	private void GenerateBarrel(){
 		GameObject go = null;
 		for(int i = 0; i < 20; i++){
-			go = (GameObject)Instantiate(pickBarrel);
+			go = Instantiate(pickBarrel);
 			go.transform.position = Balancer.RandomPos;
 		}
 	}
 
 	public void OnDestroyBarrel(){
 		GameObject go = null;
-		go = (GameObject)Instantiate(pickBarrel);
+		go = Instantiate(pickBarrel);
 		go.transform.position = Balancer.RandomPos;
 	}
 
 	private void GenerateBonus(){
 		GameObject go = null;
 		for(int i = 0; i < 20; i++){
-			go = (GameObject)Instantiate(pickBonus[Random.Range(0,pickBonus.Length)]);
+			go = Instantiate(pickBonus[Random.Range(0,pickBonus.Length)]);
 			go.transform.position = Balancer.RandomPos;
 		}
 	}
 
 	public void OnDestroyBonus(){
 		GameObject go = null;
-		go = (GameObject)Instantiate(pickBonus[Random.Range(0,pickBonus.Length)]);
+		go = Instantiate(pickBonus[Random.Range(0,pickBonus.Length)]);
 		go.transform.position = Balancer.RandomPos;
 	}
 
 	private void GenerateHealthBox(){
 		GameObject go = null;
 		for(int i = 0; i < 20; i++){
-			go = (GameObject)Instantiate(pickHealthBox);
+			go = Instantiate(pickHealthBox);
 			go.transform.position = Balancer.RandomPos;
 			listHealthBox.Add(go);
 		}
@@ -119,7 +119,7 @@ public class PickableSpawner : MonoBehaviour {
 	public void OnDestroyHealthBox(GameObject pickObj){
 		listHealthBox.Remove(pickObj);
 		GameObject go = null;
-		go = (GameObject)Instantiate(pickHealthBox);
+		go = Instantiate(pickHealthBox);
 		go.transform.position = Balancer.RandomPos;
 		listHealthBox.Add(go);
 	}
@@ -127,7 +127,7 @@ public class PickableSpawner : MonoBehaviour {
 	private void GenerateBall(){
 		GameObject go = null;
 		for(int i = 0; i < 100; i++){
-			go = (GameObject)Instantiate(pickBall);
+			go = Instantiate(pickBall);
 			go.transform.position = Balancer.RandomPos;
 			RandomBall(go);
 			listPickObjPos.Add(new PickablePos(go));
@@ -139,7 +139,7 @@ public class PickableSpawner : MonoBehaviour {
 		Vector3 v3 = Vector2.zero;
 		for(int i = 0; i < count; i++){
 			v3 = new Vector3(Random.Range(-5f,5f),Random.Range(-5f,5f),0);
-			go = (GameObject)Instantiate(pickBall,Vector3.one * 300f,Quaternion.identity);
+			go = Instantiate(pickBall,Vector3.one * 300f,Quaternion.identity);
 			go.tag = staticTag;
 			go.transform.position = pos + v3;
 			RandomBall(go);
@@ -158,7 +158,7 @@ public class PickableSpawner : MonoBehaviour {
 			return;
 		}
 		GameObject go = null;
-		go = (GameObject)Instantiate(pickBall);
+		go = Instantiate(pickBall);
 		go.transform.position = Balancer.RandomPos;
 		RandomBall(go);
 		listPickObjPos.Add(new PickablePos(go));
