@@ -422,8 +422,6 @@ public class Car : MonoBehaviour
 
 	void AIUpdate ()
 	{
-		Vector2 lVel = m_Transform.InverseTransformDirection (m_RigidBody.velocity);
-		Vector2 tookForce = m_Transform.right * -Mathf.Sign (lVel.x) * torq;
 		timerCheckClosePick += Time.deltaTime;
 		if (timerCheckClosePick > 1) {
 			timerCheckClosePick = 0;
@@ -446,7 +444,6 @@ public class Car : MonoBehaviour
 		if (m_Target) {
 			vDir = (m_Target.position - m_Transform.position).normalized;
 			vDir.z = 0;
-			float angle = Vector3.Angle (m_RigidBody.velocity.normalized, vDir);
 			float dist = (m_Target.position - m_Transform.position).magnitude;
 				if (dist < 15 && m_Balls > 0 && shootState == ShootState.Ready) {
 					ShootStart ();

@@ -22,9 +22,6 @@ public class JoyStick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
 
 	public void OnDrag(PointerEventData data)
 	{
-		Vector2 p;
-		p.x = data.position.x;
-		p.y = data.position.y;
 		float d = Vector2.Distance (m_StartPos, data.position);
 		if(d > radius)
 		{

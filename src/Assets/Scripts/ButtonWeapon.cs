@@ -24,18 +24,16 @@ public class ButtonWeapon : MonoBehaviour {
 	public void ShowButton(PickableObj pick){
 		imageButton.enabled = true;
 
-		PickableObj obj = pick.GetComponent<PickableObj>();
-
-		imageButton.sprite = obj.buttonIcon;
-		buttonBar.sprite = obj.buttonIcon;
+		imageButton.sprite = pick.buttonIcon;
+		buttonBar.sprite = pick.buttonIcon;
 		textTypeBall.text = string.Empty;
-		if(obj.ballType == BallType.Fire){
+		if(pick.ballType == BallType.Fire){
 			textTypeBall.text = "Fire balls";
 		}
-		if(obj.ballType == BallType.Ice){
+		if(pick.ballType == BallType.Ice){
 			textTypeBall.text = "Freezing balls";
 		}
-		if(obj.ballType == BallType.Jump){
+		if(pick.ballType == BallType.Jump){
 			textTypeBall.text = "Jumping balls";
 		}
 
