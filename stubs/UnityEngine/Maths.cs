@@ -214,11 +214,6 @@ namespace UnityEngine
 			return (float)Math.Atan2 (y, x);
 		}
 
-		public static float Sign (float f)
-		{
-			return f >= 0f ? 1f : -1f;
-		}
-
 		public static float Clamp (float value, float min, float max)
 		{
 			return value < min ? min : value > max ? max : value;

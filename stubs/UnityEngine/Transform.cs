@@ -59,16 +59,6 @@ namespace UnityEngine
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler (value); }
 		}
-
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-		}
-
-		public Vector3 InverseTransformDirection (Vector3 direction)
-		{
-			return Quaternion.Inverse (rotation) * direction;
-		}
 	}
 
 	public class RectTransform : Transform
