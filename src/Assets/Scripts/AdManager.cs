@@ -68,13 +68,13 @@ public class AdManager : MonoBehaviour, IBannerAdListener, INonSkippableVideoAdL
             Appodeal.show(AdBannerShowPosition);
     }
 
-    public void HideBannder()
+    public void HideBanner()
     {
         levelGame = true;
         Appodeal.hide(AdBanner);
     }
 
-    public void ShowInterstitialForCont()
+    public void ShowRewardedVideo()
     {
         if (Appodeal.isLoaded(AdRewardedVideo))
         {

@@ -59,9 +59,9 @@ public class AdForm : MonoBehaviour {
 		textTime.text = time.TotalSeconds.ToString("F0") + " s";
 	}
 
-	private void ChangeButton(bool b){
-		buttonOk.interactable = b;
-		textTime.enabled = !b;
+	private void ChangeButton(bool ready){
+		buttonOk.interactable = ready;
+		textTime.enabled = !ready;
 	}
 
 	public void Yes(){
@@ -72,7 +72,7 @@ public class AdForm : MonoBehaviour {
 		PlayerPrefs.SetString("TimeLockAd",m_TargetT.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		ChangeButton(false);
 
-		AdManager.Instance.ShowInterstitialForCont();
+		AdManager.Instance.ShowRewardedVideo();
 
 	}
 

@@ -19,9 +19,9 @@ public class WeaponPrefabs : MonoBehaviour {
 		Instance = this;
 	}
 	
-	public WeaponPrefab GetWeaponPref(string nameCar){
+	public WeaponPrefab GetWeaponPref(string weaponName){
 		for(int i = 0; i < weaponPrefabs.Length; i++){
-			if(nameCar == weaponPrefabs[i].weaponName){
+			if(weaponName == weaponPrefabs[i].weaponName){
 				return weaponPrefabs[i];
 			}
 		}

@@ -174,7 +174,7 @@ public class SelectCarMenu : MonoBehaviour {
 		
 
 		BridgeData.Instance.Prepare ();
-		AdManager.Instance.HideBannder ();
+		AdManager.Instance.HideBanner ();
 		SoundController.Instance.Play ("Start");
 		StartCoroutine (DelayStartGame ());
 	

@@ -222,11 +222,11 @@ public class GameUI : MonoBehaviour {
 	public void SwitchInput(string s = "")
 	{
 
-		string isLeft = s;
+		string side = s;
 
-		if (string.IsNullOrEmpty (isLeft)) {
+		if (string.IsNullOrEmpty (side)) {
 			
-			isLeft = PlayerPrefs.GetString ("InputSyde", "L");
+			side = PlayerPrefs.GetString ("InputSyde", "L");
 		
 		} else {
 		
@@ -234,7 +234,7 @@ public class GameUI : MonoBehaviour {
 		
 		}
 
-		if (isLeft == "L") {
+		if (side == "L") {
 		
 			inputs [0].Show ();
 			inputs [1].Hide ();
