@@ -562,9 +562,9 @@ public class Car : MonoBehaviour
 			if (bj.carShoot == this)
 				return;
 			
-			bool a;
-			GetDamage (out a, bj.damage);
-			if (a) {
+			bool dead;
+			GetDamage (out dead, bj.damage);
+			if (dead) {
 				if (m_Balls > 10)
 					m_Balls = 10;
 				bj.carShoot.UpdateBalls (m_Balls);
@@ -581,14 +581,14 @@ public class Car : MonoBehaviour
 				lastTimeHit = Time.time;
 				moneyHitCar = car.GetBallsCount ();
 				float dmg = 5;
-				bool a;
+				bool dead;
 				float dmgBonus = BonusProcess (BonusType.AddDamage, dmg);
-				car.GetDamage (out a, dmgBonus);
+				car.GetDamage (out dead, dmgBonus);
 				m_RigidBody.AddForce ((m_Transform.position - collision.transform.position) * (torq / 2), ForceMode2D.Force);
 			}
 			if (collision.collider.sharedMaterial && collision.collider.sharedMaterial.name == "Puddle") {
-				bool a;
-				GetDamage (out a, 25);
+				bool dead;
+				GetDamage (out dead, 25);
 			}
 		}
 	}
@@ -627,8 +627,8 @@ public class Car : MonoBehaviour
 				}
 			}
 			if (pickB.type == PickObjType.HealthBox) {
-				bool a;
-				GetDamage (out a, -30);
+				bool dead;
+				GetDamage (out dead, -30);
 				if (!ai) {
 					SoundController.Instance.Play ("HealthBox");
 				}
@@ -640,9 +640,9 @@ public class Car : MonoBehaviour
 			if (bullet && bullet.isInit) {
 				if (bullet.carShoot == this)
 					return;
-				bool a = false;
+				bool dead = false;
 				if (bullet.ballType == BallType.Fire) {
-					GetDamage (out a, bullet.damage * 2);
+					GetDamage (out dead, bullet.damage * 2);
 				} else if (bullet.ballType == BallType.Ice) {
 					b_Freez.Activate ();
 					if (!ai) {
@@ -650,9 +650,9 @@ public class Car : MonoBehaviour
 						SoundController.Instance.Play ("Freez");
 					}
 				} else {
-					GetDamage (out a, bullet.damage);
+					GetDamage (out dead, bullet.damage);
 				}
-				if (a) {
+				if (dead) {
 					if (m_Balls > 10)
 						m_Balls = 10;
 					bullet.carShoot.UpdateBalls (m_Balls);
@@ -676,13 +676,13 @@ public class Car : MonoBehaviour
 			lastStayTime = Time.time;
 			var pila = other.GetComponent<Pila> ();
 			if (pila) {
-				bool a;
-				GetDamage (out a, pila.damage);
+				bool dead;
+				GetDamage (out dead, pila.damage);
 			} else {
 				var gf = other.GetComponent<GunFlame> ();
 				if (gf) {
-					bool a2;
-					GetDamage (out a2, gf.damage);
+					bool dead;
+					GetDamage (out dead, gf.damage);
 				}
 			}
 		}

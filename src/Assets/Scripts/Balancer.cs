@@ -116,17 +116,17 @@ public class Balancer : MonoBehaviour
         else
         {
 
-            GameObject c = null;
-            Car s = null;
+            GameObject carObj = null;
+            Car newCar = null;
 
-            c = Instantiate(cars[Random.Range(0, cars.Length)].pref);
-            s = c.GetComponent<Car>();
+            carObj = Instantiate(cars[Random.Range(0, cars.Length)].pref);
+            newCar = carObj.GetComponent<Car>();
 
-            s.Init(GetBalanceSCar(sCarPlayer), true);
+            newCar.Init(GetBalanceSCar(sCarPlayer), true);
 
-            c.transform.position = randPos[Random.Range(0, carLimit)];
-            s.GameReady();
-            listCar.Add(s);
+            carObj.transform.position = randPos[Random.Range(0, carLimit)];
+            newCar.GameReady();
+            listCar.Add(newCar);
 
         }
 
